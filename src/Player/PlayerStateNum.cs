@@ -1,0 +1,5 @@
+namespace Player
+{
+    //プレイヤーの状態
+    public enum PlayerStateNum { SEED, BUD, FlOWER }
+}
