@@ -23,7 +23,12 @@ public class Conveyor : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-
+		// 乗っている物をベルトの速さで運ぶ
+		maxLoop = rb2dList.Count;
+		for (loopCount = 0; loopCount < maxLoop; loopCount++)
+		{
+			rb2dList[loopCount].transform.position += new Vector3(conveyorSpeed * Time.deltaTime, 0, 0);
+		}
 	}
 	private void OnCollisionEnter2D(Collision2D col)
 	{
