@@ -22,7 +22,7 @@ public static class Game
         special = Prefab("PlayerSpecial", typeof(Rigidbody2D), typeof(PlayerSpecial), typeof(Cinemachine.CinemachineImpulseSource));
         special.tag = "Special";
         special.GetComponent<Rigidbody2D>().gravityScale = 0;
-        Box(special, 1, 1, true);
+        Box(special, 1, 2, true);
         Resources.Add("Bomb", Prefab("Bomb", typeof(Bomb), typeof(BombClip)));
 
         SceneManager.Register("Title", () =>
