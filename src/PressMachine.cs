@@ -78,7 +78,7 @@ public class PressMachine : MonoBehaviour
         {
             // Stops the drop where it is; the press then rises from that point.
             tweener.Kill();
-            timer0 = spanD;
+            timer0 = spanU;
             methodNum = 3;
         }
     }

@@ -32,11 +32,13 @@ public abstract class GameTest
 
     protected static void Tap(params KeyCode[] keys) => Hold(1 / 60f, keys);
 
-    /// <summary>The player standing at x on wide ground, with its retry point there.</summary>
+    /// <summary>The player standing at x on wide ground, with its retry point there, started.</summary>
     protected static GameObject Arena(float x = 0)
     {
         Game.Obj("RetryPoint", new Vector3(x, 0.3f, 0));
         Game.Ground(new Vector3(0, -1, 0), 80);
-        return Game.Player(new Vector3(x, 0.3f, 0));
+        var player = Game.Player(new Vector3(x, 0.3f, 0));
+        Engine.Frame();
+        return player;
     }
 }
