@@ -158,7 +158,8 @@ namespace UnityEngine
                 Debug.LogException(e);
                 done = true;
             }
-            resumeAt = Time.time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
+            // A null yield resumes in the next frame.
+            resumeAt = Time.time + (routine.Current is WaitForSeconds wait ? wait.seconds : 1e-6);
         }
     }
 
@@ -178,7 +179,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get; private set; }
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 

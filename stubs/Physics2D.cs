@@ -13,12 +13,11 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
         public float gravityScale = 1;
 
-        /// <summary>A force acts for one fixed step; an impulse changes the velocity at once.</summary>
+        /// <summary>With a mass of 1, a force acts for one fixed step and an impulse changes the velocity at once.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force / mass * (mode == ForceMode2D.Force ? Engine.FixedStep : 1);
+            velocity += force * (mode == ForceMode2D.Force ? Engine.FixedStep : 1);
     }
 
     public class Collider2D : Behaviour
@@ -58,11 +57,12 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other) { collider = other; }
+        readonly Collider2D other;
 
-        public Collider2D collider { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
+        internal Collision2D(Collider2D other) { this.other = other; }
+
+        public GameObject gameObject => other.gameObject;
+        public Transform transform => other.transform;
     }
 
     public struct RaycastHit2D
