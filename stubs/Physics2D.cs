@@ -100,14 +100,16 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var colliders = Colliders();
+            var bodies = colliders.ToDictionary(c => c, c => c.body);
+            var walls = colliders.Where(c => !c.isTrigger && bodies[c] == null).ToList();
             foreach (var body in Engine.Active().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 body.velocity.y -= 9.81f * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
             }
-            foreach (var col in colliders.Where(c => !c.isTrigger && c.body != null))
+            foreach (var col in colliders.Where(c => !c.isTrigger && bodies[c] != null))
             {
-                foreach (var wall in colliders.Where(c => !c.isTrigger && c.body == null))
+                foreach (var wall in walls)
                 {
                     PushOut(col, wall);
                 }
@@ -117,7 +119,7 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Rigidbody2D a = colliders[i].body, b = colliders[j].body;
+                    Rigidbody2D a = bodies[colliders[i]], b = bodies[colliders[j]];
                     if ((a != null || b != null) && a != b && Depth(colliders[i], colliders[j]) is var d && d.x > -Skin && d.y > -Skin)
                     {
                         touching.Add((colliders[i], colliders[j]));
