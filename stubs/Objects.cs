@@ -136,14 +136,28 @@ namespace UnityEngine
         }
 
         /// <summary>Starts the routine by the name of this script's method.</summary>
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var coroutine = StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
+        /// <summary>Stops this script's routines that were started by that name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var coroutine in Engine.coroutines.Where(c => c.owner == this && c.methodName == methodName))
+            {
+                coroutine.done = true;
+            }
+        }
     }
 
     public class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal double resumeAt;
         internal bool done;
 

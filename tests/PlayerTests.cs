@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Cinemachine;
 using Enemy;
@@ -238,17 +239,15 @@ public class PlayerTests : GameTest
         Input.Press(KeyCode.RightArrow);
         var alphas = Enumerable.Range(0, 18).Select(_ => { Engine.Frame(); return sprite.color.a; }).ToList();
         Input.ReleaseAll();
+        Core.ToPlayerAttack(1);
+        alphas.AddRange(Enumerable.Range(0, 72).Select(_ => { Engine.Frame(); return sprite.color.a; }));
         Assert.Equal(2, Core.GetHP());
         Assert.Equal(2, Hearts());
         Assert.Equal(1, Player.GetComponent<CinemachineImpulseSource>().impulseCount);
         Assert.Single(Audio.played, c => c.name == "damage");
         Assert.Equal(1f, alphas[0]);
-        Assert.Contains(0f, alphas);
-
-        Core.ToPlayerAttack(1);
-        Assert.Equal(2, Core.GetHP());
-        Engine.Run(2);
-        Assert.Equal(1, sprite.color.a);
+        Assert.InRange(alphas.LastIndexOf(0f) - alphas.IndexOf(0f), 50, 60);
+        Assert.Equal(1, alphas[^1]);
         Core.ToPlayerAttack(1);
         Assert.Equal(1, Core.GetHP());
     }
@@ -258,13 +257,23 @@ public class PlayerTests : GameTest
     {
         Stage(-30);
         var dying = Player;
-        Core.ToPlayerAttack(3);
-        Engine.Frame();
-        Assert.Equal(new Color(0, 0, 0, 1), dying.GetComponent<SpriteRenderer>().color);
-        Assert.False(dying.GetComponent<PlayerCore>().InputFlg);
-        Engine.Run(0.4f);
+        var sprite = dying.GetComponent<SpriteRenderer>();
+        Core.AddSetHP(-2);
+        Input.Press(KeyCode.RightArrow);
+        var colors = new List<Color>();
+        while (dying != null)
+        {
+            Engine.Frame();
+            if (dying != null && Core.GetHP() == 0)
+            {
+                Assert.False(Core.InputFlg);
+                colors.Add(sprite.color);
+            }
+        }
+        Input.ReleaseAll();
+        Assert.InRange(colors.Count, 10, 40);
+        Assert.All(colors, color => Assert.Equal(new Color(0, 0, 0, 1), color));
         var reborn = Player;
-        Assert.True(dying == null);
         Engine.Run(1);
         Assert.Same(reborn, Player);
         Assert.Equal((-45f, 3), (Player.transform.position.x, Core.GetHP()));

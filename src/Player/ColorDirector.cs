@@ -31,14 +31,16 @@ namespace Player
         // Update is called once per frame
         void Update()
         {
-            // Update starts a new blink coroutine every frame while ClearColor is true, so several
-            // run at once until the first clears the flag.
+            // A hit's flag is consumed when its blink starts, so one blink runs per hit.
             if (core.ClearColor)
             {
+                core.ClearColor = false;
                 Damage();
             }
             if (core.BlackColor)
             {
+                // The death color holds over a running blink.
+                StopCoroutine("Damage_ColorChange");
                 Dead_ColorChage();
             }
         }
