@@ -22,9 +22,9 @@ public class MainSwitch : MonoBehaviour
     /// </summary>
     void MainSwitch_ON()
     {
-        // The door only opens when exactly four sub switches have been counted; any other count,
-        // higher or lower, leaves it shut.
-        if (ClearDirector.clearNum == 4)
+        // The door opens once four or more sub switches have been counted (the count is kept
+        // across a reload).
+        if (ClearDirector.clearNum >= 4)
         {
             switchDoor.SwitchON();
         }

@@ -231,7 +231,7 @@ public class GimmickTests : GameTest
     }
 
     [Fact]
-    public void SubSwitchesCountOnceEachAndTheMainSwitchOpensTheDoorAtExactlyFour()
+    public void SubSwitchesCountOnceEachAndTheMainSwitchOpensTheDoorAtFour()
     {
         Arena(-10);
         ClearDirector.clearNum = 0;
@@ -261,20 +261,41 @@ public class GimmickTests : GameTest
     }
 
     [Fact]
-    public void MainSwitchStaysShutAtAnyOtherCount()
+    public void AfterADeathBetweenTheSubSwitchesTheCountIsKeptAndTheDoorOpens()
     {
-        Arena(-10);
-        var door = Solid("SwitchDoor", 20, 0.5f, 1, typeof(Switch_Door));
-        var main = Trigger("MainSwitch", -8.5f, 0.3f, typeof(MainSwitch));
-        main.GetComponent<MainSwitch>().Set("switchDoorObj", door);
-        Engine.Run(0.6f);
-        foreach (var count in new[] { 3, 5 })
+        ClearDirector.clearNum = 0;
+        GameObject door = null;
+        SceneManager.Register("Switches", () =>
         {
-            ClearDirector.clearNum = count;
-            Tap(KeyCode.Z);
-            Engine.Run(0.6f);
-            Assert.True(door.activeSelf);
-        }
+            Game.Obj("RetryPoint", new Vector3(-10, 0.3f, 0));
+            Game.Ground(new Vector3(0, -1, 0), 80);
+            Game.Player(new Vector3(-10, 0.3f, 0));
+            door = Solid("SwitchDoor", 20, 0.5f, 1, typeof(Switch_Door));
+            Trigger("MainSwitch", -8.5f, 0.3f, typeof(MainSwitch)).GetComponent<MainSwitch>().Set("switchDoorObj", door);
+            for (int i = 0; i < 4; i++)
+            {
+                Trigger("SubSwitch", -6 + i, 0.3f, typeof(SubSwitch));
+            }
+        });
+        Load("Switches");
+        Engine.Run(0.2f);
+        GameObject.Find("Player").transform.position = new Vector3(-5.5f, 0.3f, 0);
+        Engine.Run(0.2f);
+        Core.ToPlayerAttack(3);
+        Engine.Run(1.5f);
+        Assert.Equal(2, ClearDirector.clearNum);
+        Tap(KeyCode.Z);
+        Engine.Run(0.6f);
+        Assert.True(door.activeSelf);
+
+        Hold(1.5f, KeyCode.RightArrow);
+        Hold(1.5f, KeyCode.LeftArrow);
+        Assert.Equal(6, ClearDirector.clearNum);
+        GameObject.Find("Player").transform.position = new Vector3(-7.6f, 0.3f, 0);
+        Engine.Run(0.1f);
+        Tap(KeyCode.Z);
+        Engine.Run(0.1f);
+        Assert.False(door.activeSelf);
     }
 
     [Fact]
