@@ -15,8 +15,8 @@ public class Stage_SceneChangeDirector : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.V))
         {
-            // V returns to stage select; the name must match the scene name exactly as spelled.
-            FadeManager.Instance.LoadScene("StageSlectScene", 0.5f);
+            // V returns to stage select.
+            FadeManager.Instance.LoadScene("Select", 0.5f);
         }
     }
 

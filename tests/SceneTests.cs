@@ -37,7 +37,8 @@ public class SceneTests : GameTest
         Engine.Run(0.1f);
         Tap(KeyCode.V);
         Engine.Run(1.1f);
-        Assert.Equal("StageSlectScene", Scene);
+        Assert.Equal("Select", Scene);
+        Assert.Equal(0, Player.transform.position.x);
         Game.Obj("Tester", Vector3.zero, typeof(TestLoadSceneChange));
         Engine.Frame();
         Tap(KeyCode.R);
