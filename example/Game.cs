@@ -50,12 +50,14 @@ public static class Game
             Obj("Stage_1_Text", Vector3.zero, typeof(Stage_1_Text)).GetComponent<Stage_1_Text>().Set("text", Text());
             Obj("StageDirector", Vector3.zero, typeof(Stage_SceneChangeDirector));
             Box(Obj("Goal", new Vector3(-28, 0.5f, 0), typeof(ClearScene)), 1, 2, true);
+            Obj("BGM", Vector3.zero, typeof(AudioSource), typeof(BGM)).GetComponent<BGM>().Set("clearBGM", Clip("clear")).GetComponent<AudioSource>().clip = Clip("stage");
         });
         SceneManager.Register("Clear", () =>
         {
             Camera(Vector3.zero);
             Obj("MissionComplete", new Vector3(20, 2, 0), typeof(MissionComplete)).GetComponent<MissionComplete>().Set("text", Text());
             Obj("ClearDirector", Vector3.zero, typeof(Clear_SceneChangeDirector));
+            Obj("BGM", Vector3.zero, typeof(AudioSource), typeof(BGM)).GetComponent<BGM>().Set("clearBGM", Clip("clear"));
             Obj("Tajiman", Vector3.zero, typeof(Tajiman)).GetComponent<Tajiman>().braderenCloud = Prefab("Cloud", typeof(Cloud));
         });
     }

@@ -117,26 +117,30 @@ public class SceneTests : GameTest
     }
 
     [Fact]
-    public void MusicFadesOutThenPlaysTheClearMusicOnceAndComesBackToFullVolume()
+    public void TheGoalFadesTheStageMusicAndTheClearScenePlaysTheClearMusicOnce()
     {
         BGM.clearBGMStart = false;
-        var clear = Game.Clip("clear");
+        Load("Perfect_1");
+        Engine.Run(0.6f);
+        var stage = GameObject.Find("BGM").GetComponent<AudioSource>();
+        Player.transform.position = new Vector3(-29.5f, 0.3f, 0);
+        Hold(0.4f, KeyCode.RightArrow);
+        Assert.InRange(stage.volume, 0.6f, 0.9f);
+        Engine.Run(2);
+        Assert.Equal("Clear", Scene);
+        var clear = GameObject.Find("BGM").GetComponent<AudioSource>();
+        Assert.Equal(new[] { "clear" }, clear.played.Select(clip => clip.name));
+        Assert.False(BGM.clearBGMStart);
+    }
+
+    [Fact]
+    public void MusicComesBackToFullVolumeWithoutTheFlag()
+    {
+        BGM.clearBGMStart = false;
         var audio = Game.Obj("BGM", Vector3.zero, typeof(AudioSource), typeof(BGM)).GetComponent<AudioSource>();
-        audio.GetComponent<BGM>().Set("clearBGM", clear);
-        audio.clip = Game.Clip("stage");
         audio.volume = 0.5f;
         Engine.Run(0.1f);
         Assert.Equal(1, audio.volume);
-
-        BGM.clearBGMStart = true;
-        Engine.Run(0.5f);
-        Assert.InRange(audio.volume, 0.4f, 0.6f);
-        Assert.Empty(audio.played);
-        Engine.Run(1);
-        Assert.Equal(new[] { clear }, audio.played);
-        Assert.Null(audio.clip);
-        Assert.Equal(1, audio.volume);
-        Assert.False(BGM.clearBGMStart);
     }
 
     [Fact]
