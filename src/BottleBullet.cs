@@ -49,9 +49,8 @@ public class BottleBullet : MonoBehaviour
     {
         if (dir.x > 0)
 		{
-            // localEulerAngles.z reads back in 0 to 360, so it is never below -150; this check
-            // always passes and the bottle keeps spinning.
-            if (gameObject.transform.localEulerAngles.z > -150)
+            // localEulerAngles.z reads back in 0 to 360, so it is compared as a signed angle.
+            if (Mathf.DeltaAngle(0, gameObject.transform.localEulerAngles.z) > -150)
             {
                 gameObject.transform.localEulerAngles += new Vector3(0, 0, -3);
             }

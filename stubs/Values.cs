@@ -89,6 +89,13 @@ namespace UnityEngine
         public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
+
+        /// <summary>The shortest turn from current to target, in -180 to 180 degrees.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360);
+            return delta > 180 ? delta - 360 : delta;
+        }
     }
 
     public static class Random

@@ -111,6 +111,17 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void BottleBulletTurnsOneHundredFiftyDegreesEitherWayAndStops()
+    {
+        Arena();
+        var right = Game.Obj("Bullet", new Vector3(-5, 50, 0), typeof(Rigidbody2D), typeof(BottleBullet));
+        var left = Game.Obj("Bullet", new Vector3(5, 50, 0), typeof(Rigidbody2D), typeof(BottleBullet));
+        Engine.Run(1.5f);
+        Assert.Equal(210, right.transform.localEulerAngles.z, 2);
+        Assert.Equal(150, left.transform.localEulerAngles.z, 2);
+    }
+
+    [Fact]
     public void CanHopsTowardThePlayerPausesAndTurnsAtAWall()
     {
         Arena();
