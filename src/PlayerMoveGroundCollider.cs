@@ -6,7 +6,7 @@ public class PlayerMoveGroundCollider : MonoBehaviour
     {
         if(collision.gameObject.tag == "MoveGround")
         {
-            // Parenting to the moving ground carries the player along with it; any collision exit
+            // Parenting to the moving ground carries the player along with it; leaving it
             // detaches.
             transform.SetParent(collision.transform);
         }
@@ -14,6 +14,9 @@ public class PlayerMoveGroundCollider : MonoBehaviour
 
     private void OnCollisionExit2D(Collision2D collision)
     {
-        transform.SetParent(null);
+        if(collision.gameObject.tag == "MoveGround")
+        {
+            transform.SetParent(null);
+        }
     }
 }

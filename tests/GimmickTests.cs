@@ -171,6 +171,7 @@ public class GimmickTests : GameTest
         var player = Arena();
         var swing = Solid("MoveGround", 0, 0, 3, typeof(MoveGround));
         swing.tag = "MoveGround";
+        swing.layer = LayerMask.NameToLayer("Ground");
         swing.GetComponent<MoveGround>().Set("move", 2);
         player.transform.position = new Vector3(0, 1.3f, 0);
         var platform = Solid("MovePlatform", 10, 0, 3, typeof(MovePlatform));
@@ -183,8 +184,19 @@ public class GimmickTests : GameTest
         Assert.Equal(0.8f, swing.transform.position.x, 1);
         Assert.Equal(0.8f, player.transform.position.x, 1);
         Assert.Equal(10, platform.transform.position.x);
+        var box = Solid("Box", 1.65f, 1.3f, 1);
+        Engine.Run(0.1f);
+        box.transform.position = new Vector3(30, 30, 0);
+        Engine.Run(0.1f);
+        Assert.Same(swing.transform, player.transform.parent);
+        Tap(KeyCode.Space);
+        Engine.Run(0.1f);
+        Assert.Null(player.transform.parent);
+        Engine.Run(1.8f);
+        Assert.Same(swing.transform, player.transform.parent);
+        Hold(1, KeyCode.RightArrow);
+        Assert.Null(player.transform.parent);
 
-        player.transform.SetParent(null);
         player.transform.position = new Vector3(10, 1.3f, 0);
         Engine.Run(1.05f);
         Assert.Equal(11, platform.transform.position.x, 1);
