@@ -242,41 +242,12 @@ public class GimmickTests : GameTest
         Assert.Empty(Object.FindObjectsOfType<Debri>());
     }
 
-    [Fact]
-    public void SubSwitchesCountOnceEachAndTheMainSwitchOpensTheDoorAtFour()
-    {
-        Arena(-10);
-        ClearDirector.clearNum = 0;
-        var door = Solid("SwitchDoor", 20, 0.5f, 1, typeof(Switch_Door));
-        var main = Trigger("MainSwitch", -8.5f, 0.3f, typeof(MainSwitch));
-        main.GetComponent<MainSwitch>().Set("switchDoorObj", door);
-        var latch = Trigger("Switch", -8.5f, 0.3f, typeof(Switch));
-        for (int i = 0; i < 4; i++)
-        {
-            Trigger("SubSwitch", -6 + i, 0.3f, typeof(SubSwitch));
-        }
-        Engine.Run(0.6f);
-        Tap(KeyCode.Z);
-        Engine.Run(0.6f);
-        Assert.True(door.activeSelf);
-        Assert.True(latch.GetComponent<Switch>().SwitchOnGet());
+    static GameObject door;
 
-        Hold(1.5f, KeyCode.RightArrow);
-        Hold(1.5f, KeyCode.LeftArrow);
-        Assert.Equal(4, ClearDirector.clearNum);
-        GameObject.Find("Player").transform.position = new Vector3(-7.6f, 0.3f, 0);
-        Engine.Run(0.1f);
-        Tap(KeyCode.Z);
-        Engine.Run(0.1f);
-        Assert.False(door.activeSelf);
-        Assert.Equal(2, main.GetComponent<AudioSource>().played.Count);
-    }
-
-    [Fact]
-    public void AfterADeathBetweenTheSubSwitchesTheCountIsKeptAndTheDoorOpens()
+    /// <summary>Loads a scene with the player at -10, the main switch beside it, four sub switches ahead and the switch door.</summary>
+    static void Switches()
     {
         ClearDirector.clearNum = 0;
-        GameObject door = null;
         SceneManager.Register("Switches", () =>
         {
             Game.Obj("RetryPoint", new Vector3(-10, 0.3f, 0));
@@ -290,7 +261,40 @@ public class GimmickTests : GameTest
             }
         });
         Load("Switches");
-        Engine.Run(0.2f);
+        Engine.Run(0.6f);
+    }
+
+    /// <summary>Walks over the sub switches and back, then attacks the main switch, which opens the door.</summary>
+    static void CountTheSubSwitchesAndOpenTheDoor(int count)
+    {
+        Hold(1.5f, KeyCode.RightArrow);
+        Hold(1.5f, KeyCode.LeftArrow);
+        Assert.Equal(count, ClearDirector.clearNum);
+        GameObject.Find("Player").transform.position = new Vector3(-7.6f, 0.3f, 0);
+        Engine.Run(0.1f);
+        Tap(KeyCode.Z);
+        Engine.Run(0.1f);
+        Assert.False(door.activeSelf);
+    }
+
+    [Fact]
+    public void SubSwitchesCountOnceEachAndTheMainSwitchOpensTheDoorAtFour()
+    {
+        Switches();
+        var latch = Trigger("Switch", -8.5f, 0.3f, typeof(Switch));
+        Engine.Frame();
+        Tap(KeyCode.Z);
+        Engine.Run(0.6f);
+        Assert.True(door.activeSelf);
+        Assert.True(latch.GetComponent<Switch>().SwitchOnGet());
+        CountTheSubSwitchesAndOpenTheDoor(4);
+        Assert.Equal(2, GameObject.Find("MainSwitch").GetComponent<AudioSource>().played.Count);
+    }
+
+    [Fact]
+    public void AfterADeathBetweenTheSubSwitchesTheCountIsKeptAndTheDoorOpens()
+    {
+        Switches();
         GameObject.Find("Player").transform.position = new Vector3(-5.5f, 0.3f, 0);
         Engine.Run(0.2f);
         Core.ToPlayerAttack(3);
@@ -299,15 +303,7 @@ public class GimmickTests : GameTest
         Tap(KeyCode.Z);
         Engine.Run(0.6f);
         Assert.True(door.activeSelf);
-
-        Hold(1.5f, KeyCode.RightArrow);
-        Hold(1.5f, KeyCode.LeftArrow);
-        Assert.Equal(6, ClearDirector.clearNum);
-        GameObject.Find("Player").transform.position = new Vector3(-7.6f, 0.3f, 0);
-        Engine.Run(0.1f);
-        Tap(KeyCode.Z);
-        Engine.Run(0.1f);
-        Assert.False(door.activeSelf);
+        CountTheSubSwitchesAndOpenTheDoor(6);
     }
 
     [Fact]
