@@ -37,8 +37,8 @@ namespace Player
             {
                 core.AddSetPoint(pointValue);
                 audioSource.PlayOneShot(pointSE);
-                // The trigger stays active during the delay, so entering again before destruction
-                // would add the points a second time.
+                // The trigger is turned off for the delay, so entering again adds no more points.
+                GetComponent<Collider2D>().enabled = false;
                 Destroy(gameObject, 0.2f);
             }
         }
