@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Player_Effect_Transform : MonoBehaviour
 {
-    Transform pl_Tranform;
+    Transform pl_Transform;
     void Start()
     {
-        pl_Tranform = GameObject.Find("Player").transform;
+        pl_Transform = GameObject.Find("Player").transform;
     }
     void Update()
     {
@@ -15,6 +15,6 @@ public class Player_Effect_Transform : MonoBehaviour
     {
         // Copies the player's scale every frame, so a flipped player (negative x scale) flips the
         // effect too.
-        transform.localScale = pl_Tranform.transform.localScale;
+        transform.localScale = pl_Transform.transform.localScale;
     }
 }

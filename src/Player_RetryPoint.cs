@@ -19,8 +19,8 @@ public class Player_RetryPoint : MonoBehaviour
         else
         {
             // Needs a scene object named "RetryPoint".
-            GameObject retresh = GameObject.Find("RetryPoint");
-            transform.position = retresh.transform.position;
+            GameObject retryPoint = GameObject.Find("RetryPoint");
+            transform.position = retryPoint.transform.position;
             selectSceneFlg = false;
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Sewage : MonoBehaviour
 {
-	int sawegeDamage = 1;
+	int sewageDamage = 1;
 	int degPoint = -5;
     void Start()
     {
@@ -45,7 +45,7 @@ public class Sewage : MonoBehaviour
 		{
 			return;
 		}
-		damageOK.ToPlayerAttack(sawegeDamage);
+		damageOK.ToPlayerAttack(sewageDamage);
         // Besides damage, also reduces another player value by five.
         degPointOK.ToDegPoint(degPoint);
 

@@ -6,14 +6,14 @@ public class Tranporin : MonoBehaviour
 
     [SerializeField] AudioClip springSE;
 
-    Rigidbody2D rd2d;
+    Rigidbody2D rb2d;
 
     Animator animator;
     AudioSource audioSource;
     void Start()
     {
         // Always bounces the object named Player, whatever touched it.
-        rd2d = GameObject.Find("Player").GetComponent<Rigidbody2D>();
+        rb2d = GameObject.Find("Player").GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
         audioSource = GetComponent<AudioSource>();
     }
@@ -28,8 +28,8 @@ public class Tranporin : MonoBehaviour
             audioSource.PlayOneShot(springSE);
             animator.SetTrigger("SpringBound");
             // Clears falling speed first so every bounce reaches the same height.
-            rd2d.velocity = new Vector2(rd2d.velocity.x, 0);
-            rd2d.AddForce(Vector2.up * bouncePower, ForceMode2D.Impulse);
+            rb2d.velocity = new Vector2(rb2d.velocity.x, 0);
+            rb2d.AddForce(Vector2.up * bouncePower, ForceMode2D.Impulse);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace Enemy
         /// </summary>
         private float timer0 = 0.0f;
 
-        //ShotOffsetys
+        //ShotOffsets
         private float shotOffset_X = 0.0f;
         private const float SHOT_OFFSET_Y = 1.2f;
 

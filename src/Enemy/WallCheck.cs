@@ -26,10 +26,10 @@ namespace Enemy
 
             // Only a scale x of exactly 1 means facing left; any other value, including 2, casts
             // right.
-            Vector3 directoin = transform.localScale.x == 1 ? Vector3.left : Vector3.right;
+            Vector3 direction = transform.localScale.x == 1 ? Vector3.left : Vector3.right;
 
-            hit = Physics2D.Linecast(origin, origin + directoin * length, mask);
-            Debug.DrawLine(origin, origin + directoin * length, Color.blue);
+            hit = Physics2D.Linecast(origin, origin + direction * length, mask);
+            Debug.DrawLine(origin, origin + direction * length, Color.blue);
             return hit;
         }
     }

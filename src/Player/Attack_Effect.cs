@@ -7,7 +7,7 @@ namespace Player
     /// </summary>
     public class Attack_Effect : MonoBehaviour
     {
-        Transform pl_Tranform = default;
+        Transform pl_Transform = default;
 
         KeyInputer inputer;
 
@@ -24,7 +24,7 @@ namespace Player
         // Start is called before the first frame update
         void Start()
         {
-            pl_Tranform = GameObject.Find("Player").GetComponent<Transform>();
+            pl_Transform = GameObject.Find("Player").GetComponent<Transform>();
 
             inputer = GameObject.Find("Player").GetComponent<KeyInputer>();
 
@@ -34,11 +34,11 @@ namespace Player
             transform.localEulerAngles = new Vector3(0, 0, angle);
 
             // A scale x of exactly zero gets no side offset.
-            if (pl_Tranform.localScale.x > 0)
+            if (pl_Transform.localScale.x > 0)
             {
                 transform.position += new Vector3(SIDE_OFFSET_X, SIDE_OFFSET_Y, 0);
             }
-            else if (pl_Tranform.localScale.x < 0)
+            else if (pl_Transform.localScale.x < 0)
             {
                 transform.position += new Vector3(-SIDE_OFFSET_X, SIDE_OFFSET_Y, 0);
             }
@@ -62,7 +62,7 @@ namespace Player
         void ScaleChange()
         {
             // Copies the whole player scale, so any non-unit player scale also resizes the effect.
-            transform.localScale = pl_Tranform.localScale;
+            transform.localScale = pl_Transform.localScale;
         }
 
     }

@@ -41,11 +41,11 @@ namespace Player
             {
                 // The death color holds over a running blink.
                 StopCoroutine("Damage_ColorChange");
-                Dead_ColorChage();
+                Dead_ColorChange();
             }
         }
 
-        private void Dead_ColorChage()
+        private void Dead_ColorChange()
         {
             sr.color = blackColor;
         }

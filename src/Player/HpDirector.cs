@@ -11,7 +11,7 @@ namespace Player
         private PlayerCore core;
         private bool activeFlg = true;
 
-        private GameObject chilledObj;
+        private GameObject childObj;
 
         void Start()
         {
@@ -46,8 +46,8 @@ namespace Player
                     activeFlg = false;
                 }
 
-                chilledObj = transform.GetChild(i).gameObject;
-                chilledObj.SetActive(activeFlg);
+                childObj = transform.GetChild(i).gameObject;
+                childObj.SetActive(activeFlg);
             }
 
             // Clears the redraw request after one pass.

@@ -219,7 +219,7 @@ namespace Player
                 return hp = 7;
             }
 
-            // Damage larger than the remaining HP stops at 0, e.g. 2 - 3 gives 0. HpDirecotr tests
+            // Damage larger than the remaining HP stops at 0, e.g. 2 - 3 gives 0. HpDirector tests
             // for zero or less.
             if ((hp < 0) || (0 > (hp + hpNum)))
             {
@@ -232,7 +232,7 @@ namespace Player
         /// <summary>
         /// HPが0になったときに現在のシーンを読み込み直す
         /// </summary>
-        public void HpDirecotr()
+        public void HpDirector()
         {
             // This is called every frame from StateChange.Update, so it keeps firing while HP
             // stays at zero. SceneChange guards so the reload starts only once.

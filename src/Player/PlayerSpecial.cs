@@ -5,7 +5,7 @@ namespace Player
 {
     public class PlayerSpecial : MonoBehaviour
     {
-        Rigidbody2D rd2b;
+        Rigidbody2D rb2d;
         Transform player;
         PlayerCore core;
 
@@ -22,7 +22,7 @@ namespace Player
         {
             player = GameObject.Find("Player").GetComponent<Transform>();
             core = GameObject.Find("Player").GetComponent<PlayerCore>();
-            rd2b = GetComponent<Rigidbody2D>();
+            rb2d = GetComponent<Rigidbody2D>();
             BulletController();
         }
 
@@ -34,7 +34,7 @@ namespace Player
             pldir = player.transform.localScale.x;
             // Uses the sign and size of the player's scale x, so a scale of -1 gives velocity
             // -speed and a mirrored sprite.
-            rd2b.velocity = new Vector2(pldir * speed, rd2b.velocity.y);
+            rb2d.velocity = new Vector2(pldir * speed, rb2d.velocity.y);
             this.transform.localScale = new Vector2(pldir, transform.localScale.y);
             // Destroyed after liveSecond even if it hits something; hits do not remove it, so it
             // can damage several targets.

@@ -8,7 +8,7 @@ namespace Player
     {
 
         private PlayerCore core;
-        private GameObject chilledObj;
+        private GameObject childObj;
 
         void Start()
         {
@@ -30,40 +30,40 @@ namespace Player
                 case 1:
 
                     // For StateImage 1 this hides children 2 and 3 and shows child 1.
-                    chilledObj = transform.GetChild(core.StateImage + 1).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage + 1).gameObject;
+                    childObj.SetActive(false);
 
-                    chilledObj = transform.GetChild(core.StateImage + 2).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage + 2).gameObject;
+                    childObj.SetActive(false);
 
-                    chilledObj = transform.GetChild(core.StateImage).gameObject;
-                    chilledObj.SetActive(true);
+                    childObj = transform.GetChild(core.StateImage).gameObject;
+                    childObj.SetActive(true);
 
                     break;
                 case 2:
 
                     // For StateImage 2 this shows child 2 and hides children 1 and 3.
-                    chilledObj = transform.GetChild(core.StateImage - 1).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage - 1).gameObject;
+                    childObj.SetActive(false);
 
-                    chilledObj = transform.GetChild(core.StateImage).gameObject;
-                    chilledObj.SetActive(true);
+                    childObj = transform.GetChild(core.StateImage).gameObject;
+                    childObj.SetActive(true);
 
-                    chilledObj = transform.GetChild(core.StateImage + 1).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage + 1).gameObject;
+                    childObj.SetActive(false);
 
                     break;
                 case 3:
 
                     // For StateImage 3 this shows child 3 and hides children 1 and 2.
-                    chilledObj = transform.GetChild(core.StateImage - 1).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage - 1).gameObject;
+                    childObj.SetActive(false);
 
-                    chilledObj = transform.GetChild(core.StateImage - 2).gameObject;
-                    chilledObj.SetActive(false);
+                    childObj = transform.GetChild(core.StateImage - 2).gameObject;
+                    childObj.SetActive(false);
 
-                    chilledObj = transform.GetChild(core.StateImage).gameObject;
-                    chilledObj.SetActive(true);
+                    childObj = transform.GetChild(core.StateImage).gameObject;
+                    childObj.SetActive(true);
 
                     break;
             }

@@ -53,7 +53,7 @@ namespace Player
             //プレイヤーの成長する処理
             PlayerGrow();
 
-            core.HpDirecotr();
+            core.HpDirector();
         }
 
         /// <summary>
