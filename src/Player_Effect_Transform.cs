@@ -15,6 +15,6 @@ public class Player_Effect_Transform : MonoBehaviour
     {
         // Copies the player's scale every frame, so a flipped player (negative x scale) flips the
         // effect too.
-        transform.localScale = pl_Transform.transform.localScale;
+        transform.localScale = pl_Transform.localScale;
     }
 }

@@ -163,9 +163,7 @@ namespace Enemy
             //右方向を見るとき
             if (vector2.x >= 0 && transform.localScale.x > 0)
             {
-                float x = moveVec.x;
-                x *= -1;
-                moveVec.x = x;
+                moveVec.x *= -1;
                 Vector2 scale = transform.localScale;
                 scale.x *= -1;
                 transform.localScale = scale;
@@ -173,9 +171,7 @@ namespace Enemy
             //左方向を見るとき
             else if (vector2.x < 0 && transform.localScale.x < 0)
             {
-                float x = moveVec.x;
-                x *= -1;
-                moveVec.x = x;
+                moveVec.x *= -1;
                 Vector2 scale = transform.localScale;
                 scale.x *= -1;
                 transform.localScale = scale;
@@ -190,9 +186,7 @@ namespace Enemy
         {
             if (wallCheck_cs.WallCheckHit(capsuleCol2d))
             {
-                float x = moveVec.x;
-                x *= -1;
-                moveVec.x = x;
+                moveVec.x *= -1;
                 Vector2 scale = transform.localScale;
                 scale.x *= -1;
                 transform.localScale = scale;

@@ -31,7 +31,7 @@ namespace Player
         private void BulletController()
         {
             this.transform.position = new Vector2(player.position.x, player.position.y + 1f);
-            pldir = player.transform.localScale.x;
+            pldir = player.localScale.x;
             // Uses the sign and size of the player's scale x, so a scale of -1 gives velocity
             // -speed and a mirrored sprite.
             rb2d.velocity = new Vector2(pldir * speed, rb2d.velocity.y);
