@@ -180,9 +180,9 @@ namespace Player
             }
             // A sum below zero pins to 0, e.g. 20 - 30 gives 0. The upper check runs first, so a
             // value already above 60 is pulled to 60 even when the point is negative.
-            if ((growPoint < 0) || (0 > (growPoint + point)))
+            if ((growPoint < MIN_GROWPOINT) || (MIN_GROWPOINT > (growPoint + point)))
             {
-                return growPoint = 0;
+                return growPoint = MIN_GROWPOINT;
             }
             return growPoint += point;
         }
@@ -212,18 +212,18 @@ namespace Player
         /// <returns>プレイヤーのHP</returns>
         public int AddSetHP(int hpNum)
         {
-            // Same clamp as the grow point, using the literal 7 and 0. With hp 6, adding 3 gives
-            // 7, not 9.
-            if ((hp > 7) || (7 < (hp + hpNum)))
+            // Same clamp as the grow point, to MAX_HP (7) and MIN_HP (0). With hp 6, adding 3
+            // gives 7, not 9.
+            if ((hp > MAX_HP) || (MAX_HP < (hp + hpNum)))
             {
-                return hp = 7;
+                return hp = MAX_HP;
             }
 
             // Damage larger than the remaining HP stops at 0, e.g. 2 - 3 gives 0. HpDirector tests
             // for zero or less.
-            if ((hp < 0) || (0 > (hp + hpNum)))
+            if ((hp < MIN_HP) || (MIN_HP > (hp + hpNum)))
             {
-                return hp = 0;
+                return hp = MIN_HP;
             }
 
             return hp += hpNum;
